@@ -42,9 +42,8 @@ public class HealthBarManager : MonoBehaviour
     private void SetHealthBar(float myHealth)
     {
         HealthBar.transform.localScale = new Vector3(myHealth, HealthBar.transform.localScale.y, HealthBar.transform.localScale.z);
-        // HealthBar2 takes its Y and Z from HealthBar, so both bars share HealthBar's height and
-        // depth.
-        HealthBar2.transform.localScale = new Vector3(myHealth, HealthBar.transform.localScale.y, HealthBar.transform.localScale.z);
+        // HealthBar2 keeps its own Y and Z, so each bar keeps its own height and depth.
+        HealthBar2.transform.localScale = new Vector3(myHealth, HealthBar2.transform.localScale.y, HealthBar2.transform.localScale.z);
     }
 
 

@@ -40,9 +40,8 @@ public class UFOHealthBarManager : MonoBehaviour
     private void SetHealthBar(float myHealth)
     {
         HealthBar.transform.localScale = new Vector3(myHealth, HealthBar.transform.localScale.y, HealthBar.transform.localScale.z);
-        // ScreenHealthBar takes its Y and Z from HealthBar, so both bars share HealthBar's height
-        // and depth.
-        ScreenHealthBar.transform.localScale = new Vector3(myHealth, HealthBar.transform.localScale.y, HealthBar.transform.localScale.z);
+        // ScreenHealthBar keeps its own Y and Z, so each bar keeps its own height and depth.
+        ScreenHealthBar.transform.localScale = new Vector3(myHealth, ScreenHealthBar.transform.localScale.y, ScreenHealthBar.transform.localScale.z);
     }
 
 

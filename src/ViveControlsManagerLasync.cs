@@ -39,15 +39,19 @@ public class ViveControlsManagerLasync : MonoBehaviour
 	{
 		CanShoot = false;
 		CanSelect = false;
-		childScript.canshoot = false;
-		childScript.canSelect = false;
+		if (childScript != null) {
+			childScript.canshoot = false;
+			childScript.canSelect = false;
+		}
 	}
 
 	private void OnClickTrigger(object sender, ClickedEventArgs e)
 	{
 		CanShoot = true;
 		CanSelect = true;
-		childScript.canshoot = true;
-		childScript.canSelect = true;
+		if (childScript != null) {
+			childScript.canshoot = true;
+			childScript.canSelect = true;
+		}
 	}
 }

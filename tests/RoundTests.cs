@@ -153,6 +153,9 @@ public class RoundTests : EngineTest
     [Fact]
     public void Left_trigger_fires_a_bolt_and_rumbles_only_the_left_controller()
     {
+        // Pressed before the first frame, when the left gun has not been found yet.
+        scene.leftController.OnTriggerClicked(new ClickedEventArgs());
+        scene.leftController.OnTriggerUnclicked(new ClickedEventArgs());
         Until(10.1f);
         scene.leftController.OnTriggerClicked(new ClickedEventArgs());
         Engine.Step(1 / 90f);

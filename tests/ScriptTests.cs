@@ -31,6 +31,7 @@ public class ScriptTests : EngineTest
         HealthBarManager bars = head.AddComponent<HealthBarManager>();
         bars.HealthBar = GameScene.Make();
         bars.HealthBar2 = GameScene.Make();
+        bars.HealthBar2.transform.localScale = new Vector3(1, 2, 3);
         AssertSlowMotionFrom("UFOLaser", new Vector3(0, 0, 0.6f));
         Assert.Equal(100, hits.health);
         for (int missile = 1; missile <= 4; missile++)
@@ -42,7 +43,7 @@ public class ScriptTests : EngineTest
         }
         Engine.Step(1 / 90f);
         Assert.Equal(0, bars.HealthBar.transform.localScale.x);
-        Assert.Equal(0, bars.HealthBar2.transform.localScale.x);
+        Assert.Equal(new Vector3(0, 2, 3), bars.HealthBar2.transform.localScale);
     }
 
     [Fact]
@@ -53,10 +54,11 @@ public class ScriptTests : EngineTest
         UFOHealthBarManager bars = ufo.AddComponent<UFOHealthBarManager>();
         bars.HealthBar = GameScene.Make();
         bars.ScreenHealthBar = GameScene.Make();
+        bars.ScreenHealthBar.transform.localScale = new Vector3(1, 2, 3);
         AssertSlowMotionFrom("Laser", default);
         Assert.Equal(90, hits.ufoHealth);
         Assert.Equal(0.9f, bars.HealthBar.transform.localScale.x);
-        Assert.Equal(0.9f, bars.ScreenHealthBar.transform.localScale.x);
+        Assert.Equal(new Vector3(0.9f, 2, 3), bars.ScreenHealthBar.transform.localScale);
     }
 
     [Fact]
