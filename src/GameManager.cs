@@ -42,9 +42,9 @@ public class GameManager : MonoBehaviour
     public AudioSource ShutDownAudio;
 
     //trigger runner Bool
-    bool runned1;
-    bool runned2;
-    bool runned3;
+    bool startUfoRunned;
+    bool headShotRunned;
+    bool startButtonRunned;
 
 
     //Player death bools
@@ -58,11 +58,11 @@ public class GameManager : MonoBehaviour
 
 
 
-    private HeadHitManager childScript;
-    private UFOHitManager childScript2;
-    private LaserGunManager childScript3;
-    private UFOLaserGunManager childScript4;
-    private LaserGunManagerL childScript5;
+    private HeadHitManager headHitManager;
+    private UFOHitManager ufoHitManager;
+    private LaserGunManager laserGunManager;
+    private UFOLaserGunManager ufoLaserGunManager;
+    private LaserGunManagerL laserGunManagerL;
 
 
 
@@ -202,14 +202,14 @@ public class GameManager : MonoBehaviour
         if (GameObject.FindWithTag("Head") != null)
         {
             GameObject objectWithHeadTag = GameObject.FindWithTag("Head");
-            childScript = objectWithHeadTag.GetComponent<HeadHitManager>();
+            headHitManager = objectWithHeadTag.GetComponent<HeadHitManager>();
 
             // The exact == 0 check relies on HeadHitManager clamping negative health to 0.
             // Requiring both sides alive means only the first side to reach zero is declared; the
             // other branch can no longer fire.
-            if (childScript.health == 0f && PlayerIsAlive && UfoIsAlive)
+            if (headHitManager.health == 0f && PlayerIsAlive && UfoIsAlive)
             {
-                Debug.Log("GAME MANAGER: VR Player health is " + childScript.health+" UFO WON!!!");
+                Debug.Log("GAME MANAGER: VR Player health is " + headHitManager.health+" UFO WON!!!");
                 PlayerIsAlive=false;
                 CanShoot = false;
                 CanShutDown = true;
@@ -221,15 +221,15 @@ public class GameManager : MonoBehaviour
         }
         if (GameObject.FindWithTag("RcontrollerGun") != null)
         {
-            GameObject objectWithchildScript3 = GameObject.FindWithTag("RcontrollerGun");
-            childScript3 = objectWithchildScript3.GetComponent<LaserGunManager>();
+            GameObject objectWithRcontrollerGunTag = GameObject.FindWithTag("RcontrollerGun");
+            laserGunManager = objectWithRcontrollerGunTag.GetComponent<LaserGunManager>();
             
 
             }
         if (GameObject.FindWithTag("LcontrollerGun") != null)
         {
-            GameObject objectWithchildScript5 = GameObject.FindWithTag("LcontrollerGun");
-            childScript5 = objectWithchildScript5.GetComponent<LaserGunManagerL>();
+            GameObject objectWithLcontrollerGunTag = GameObject.FindWithTag("LcontrollerGun");
+            laserGunManagerL = objectWithLcontrollerGunTag.GetComponent<LaserGunManagerL>();
             
 
         }
@@ -238,19 +238,18 @@ public class GameManager : MonoBehaviour
         if (GameObject.FindWithTag("UFO") != null)
         {
             GameObject objectWithUFOTag = GameObject.FindWithTag("UFO");
-            childScript2 = objectWithUFOTag.GetComponent<UFOHitManager>();
+            ufoHitManager = objectWithUFOTag.GetComponent<UFOHitManager>();
 
-            // GameOn is only reached when an "RcontrollerGun" object exists, so childScript3 has
+            // GameOn is only reached when an "RcontrollerGun" object exists, so laserGunManager has
             // been assigned just above.
-            childScript3.managerCanShoot = CanShoot;
-            GameObject objectWithchildScript4 = GameObject.FindWithTag("UFO");
-            childScript4 = objectWithchildScript4.GetComponent<UFOLaserGunManager>();
-            childScript4.managerCanShoot = CanShoot;
+            laserGunManager.managerCanShoot = CanShoot;
+            ufoLaserGunManager = objectWithUFOTag.GetComponent<UFOLaserGunManager>();
+            ufoLaserGunManager.managerCanShoot = CanShoot;
 
             //trigger outputs independently
             if (GameObject.FindWithTag("LcontrollerGun") != null)
             {
-                childScript5.managerCanShoot = CanShoot;
+                laserGunManagerL.managerCanShoot = CanShoot;
             }
 
         }
@@ -261,12 +260,12 @@ public class GameManager : MonoBehaviour
         // UFO health is not clamped. It lands exactly on 0 only when 100 is a multiple of
         // LaserHitDamage, e.g. 10 hits of 10.
         if (GameObject.FindWithTag("UFO") != null)
-        if (childScript2.ufoHealth == 0f && UfoIsAlive && PlayerIsAlive)
+        if (ufoHitManager.ufoHealth == 0f && UfoIsAlive && PlayerIsAlive)
             {
                 UfoIsAlive = false;
                 CanShoot = false;
                 CanShutDown = true;
-                Debug.Log("GAME MANAGER: UFO health is " + childScript2.ufoHealth+" VR PLAYER WON!!!");
+                Debug.Log("GAME MANAGER: UFO health is " + ufoHitManager.ufoHealth+" VR PLAYER WON!!!");
                 //SHOW START UFO! GameOver screen.
                 StartUfo.SetActive(true);
                 WinTextVR.SetActive(true);
@@ -286,20 +285,20 @@ public class GameManager : MonoBehaviour
 
         if (GameObject.FindWithTag("RcontrollerGun") != null)
         {
-            if (GameObject.FindWithTag("RcontrollerGun").GetComponent<LaserGunManager>().StartUfoTriggered == true && runned1 == false)
+            if (GameObject.FindWithTag("RcontrollerGun").GetComponent<LaserGunManager>().StartUfoTriggered == true && startUfoRunned == false)
             {
-                runned1 = true;
+                startUfoRunned = true;
                 Debug.Log("Game restart play audio by GameManager");
                 RestartAudio.Play();
                 StartCoroutine(Restart());
             }
 
         
-            // runned2 is set before EndGame checks CanShutDown, so a head selection made before a
-            // winner exists is used up without shutting down.
-            if (GameObject.FindWithTag("RcontrollerGun").GetComponent<LaserGunManager>().HeadShotTriggered == true && runned2 == false)
+            // headShotRunned is set before EndGame checks CanShutDown, so a head selection made
+            // before a winner exists is used up without shutting down.
+            if (GameObject.FindWithTag("RcontrollerGun").GetComponent<LaserGunManager>().HeadShotTriggered == true && headShotRunned == false)
             {
-                runned2 = true;
+                headShotRunned = true;
                 Debug.Log("Game SHUTDOWN play audio by GameManager");
                 EndGame();
                 
@@ -307,9 +306,9 @@ public class GameManager : MonoBehaviour
             }
 
         
-            if (GameObject.FindWithTag("RcontrollerGun").GetComponent<LaserGunManager>().StartButtonTriggered == true && runned3 == false)
+            if (GameObject.FindWithTag("RcontrollerGun").GetComponent<LaserGunManager>().StartButtonTriggered == true && startButtonRunned == false)
             {
-                 runned3 = true;
+                 startButtonRunned = true;
                  Debug.Log("StartButtonTriggered");
                  RestartAudio.Play();
                  StartCoroutine(Restart());

@@ -37,9 +37,9 @@ public class StartManager : MonoBehaviour
     public AudioSource ShutDownAudio;
 
     //trigger runner Bool
-    bool runned1;
-    bool runned2;
-    bool runned3;
+    bool startUfoRunned;
+    bool headShotRunned;
+    bool startButtonRunned;
 
 
     //Player death bools
@@ -53,10 +53,10 @@ public class StartManager : MonoBehaviour
 
 
 
-    private HeadHitManager childScript;
-    private UFOHitManager childScript2;
-    private LaserGunManager childScript3;
-    private UFOLaserGunManager childScript4;
+    private HeadHitManager headHitManager;
+    private UFOHitManager ufoHitManager;
+    private LaserGunManager laserGunManager;
+    private UFOLaserGunManager ufoLaserGunManager;
 
 
 
@@ -108,18 +108,18 @@ public class StartManager : MonoBehaviour
         {
             // The runned flags make each pointer flag act only once, not on every frame while it
             // stays true.
-            if (GameObject.FindWithTag("RcontrollerGun").GetComponent<LaserGunManager>().StartUfoTriggered == true && runned1 == false)
+            if (GameObject.FindWithTag("RcontrollerGun").GetComponent<LaserGunManager>().StartUfoTriggered == true && startUfoRunned == false)
             {
-                runned1 = true;
+                startUfoRunned = true;
                 Debug.Log("Game restart play audio by GameManager");
                 RestartAudio.Play();
                 StartCoroutine(Restart());
             }
 
         
-            if (GameObject.FindWithTag("RcontrollerGun").GetComponent<LaserGunManager>().HeadShotTriggered == true && runned2 == false)
+            if (GameObject.FindWithTag("RcontrollerGun").GetComponent<LaserGunManager>().HeadShotTriggered == true && headShotRunned == false)
             {
-                runned2 = true;
+                headShotRunned = true;
                 Debug.Log("Game SHUTDOWN play audio by GameManager");
                 ShutDownAudio.Play();
                 EndGame();
@@ -128,9 +128,9 @@ public class StartManager : MonoBehaviour
             }
 
         
-            if (GameObject.FindWithTag("RcontrollerGun").GetComponent<LaserGunManager>().StartButtonTriggered == true && runned3 == false)
+            if (GameObject.FindWithTag("RcontrollerGun").GetComponent<LaserGunManager>().StartButtonTriggered == true && startButtonRunned == false)
             {
-                 runned3 = true;
+                 startButtonRunned = true;
                  Debug.Log("StartButtonTriggered");
                  RestartAudio.Play();
                  StartCoroutine(Restart());
