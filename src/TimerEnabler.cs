@@ -16,7 +16,7 @@ public class TimerEnabler : MonoBehaviour
     {
         // The object is hidden in this frame and shown after startTime seconds, 20 by default.
         // WaitForSeconds uses scaled time, so slow motion lengthens the wait.
-        StartCoroutine(RestartTimer());
+        StartCoroutine(EnableTimer());
         obj.SetActive(false);
     }
 
@@ -25,7 +25,7 @@ public class TimerEnabler : MonoBehaviour
     {
         
     }
-    IEnumerator RestartTimer()
+    IEnumerator EnableTimer()
     {
         yield return new WaitForSeconds(startTime);
         

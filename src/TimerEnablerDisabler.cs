@@ -17,8 +17,8 @@ public class TimerEnablerDisabler : MonoBehaviour
         // Both timers count from Start, not from each other. With enableTime 5 and disableTime 10,
         // the object is visible from 5 s to 10 s. If disableTime is not later than enableTime, the
         // object ends up shown.
-        StartCoroutine(RestartTimer());
-        StartCoroutine(RestartTimer2());
+        StartCoroutine(EnableTimer());
+        StartCoroutine(DisableTimer());
         obj.SetActive(false);
     }
 
@@ -27,7 +27,7 @@ public class TimerEnablerDisabler : MonoBehaviour
     {
         
     }
-    IEnumerator RestartTimer()
+    IEnumerator EnableTimer()
     {
         yield return new WaitForSeconds(enableTime);
         
@@ -35,7 +35,7 @@ public class TimerEnablerDisabler : MonoBehaviour
         
     }
 
-    IEnumerator RestartTimer2()
+    IEnumerator DisableTimer()
     {
         yield return new WaitForSeconds(disableTime);
         
