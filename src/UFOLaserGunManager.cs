@@ -36,7 +36,7 @@ public class UFOLaserGunManager : MonoBehaviour {
 		}
 		// Scaled against Time.timeScale: at 0.5, a BulletSpeed of 1000 pushes with 2000.
 		float usedSpeed = BulletSpeed / Time.timeScale;
-		var bullet = Instantiate (bulletPrefab, BulletSpawn.transform.position, BulletSpawn.transform.rotation) as Rigidbody;
+		var bullet = Instantiate (bulletPrefab, BulletSpawn.transform.position, BulletSpawn.transform.rotation);
 		bullet.AddForce (BulletSpawn.transform.forward * usedSpeed);
 	}
 	void PlaySound(){
